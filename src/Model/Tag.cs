@@ -1,0 +1,9 @@
+using System;
+
+namespace TrackMania.Model
+{
+    public class Tag
+    {
+        public String url { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace TrackMania.Model
+{
+    public class ZoneRank
+    {
+        public Single points { get; set; }
+        public Zone zone { get; set; }
+    }
+}
