@@ -15,7 +15,7 @@ namespace TrackMania
         protected String username;
         protected String password;
 
-        protected String apiUrl = "https://ws.trackmania.com";
+        protected String apiUrl = Environment.GetEnvironmentVariable("TRACKMANIA_API_URL") ?? "https://ws.trackmania.com";
 
         public String ApiUrl
         {
