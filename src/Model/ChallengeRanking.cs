@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace TrackMania.Model
 {
@@ -10,6 +11,6 @@ namespace TrackMania.Model
         public String gameMode { get; set; }
         public int unit { get; set; }
 
-        public PlayerRank players { get; set; }
+        public List<PlayerRank> players { get; set; }
     }
 }
