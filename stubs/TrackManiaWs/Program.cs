@@ -101,7 +101,7 @@ app.MapGet("/tmf/zones/id/{id}/", IResult (int id) =>
 app.MapGet("/tmf/zones/id/{id}/children/", IResult (int id, int offset = 0, int length = 10, String sort = null, int order = 1) =>
     data.Zones.FirstOrDefault(z => z.Id == id) is { } zone ? ZoneList(Children(zone.Path), offset, length, sort, order) : Results.NotFound());
 app.MapGet("/tmf/zones/path/{path}/children/", IResult (String path, int offset = 0, int length = 10, String sort = null, int order = 1) =>
-    ZoneAt(path) is { } zone ? ZoneList(Children(path), offset, length, sort, order) : Results.NotFound());
+    ZoneAt(path) != null ? ZoneList(Children(path), offset, length, sort, order) : Results.NotFound());
 app.MapGet("/tmf/zones/all/", (int offset = 0, int length = 10, String sort = null, int order = 1) =>
     ZoneList(data.Zones, offset, length, sort, order));
 
