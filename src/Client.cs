@@ -97,10 +97,12 @@ namespace TrackMania
 
             try
             {   
+                LastRequestResponse?.Close();
                 LastRequestResponse = (HttpWebResponse)request.GetResponse();
             }
             catch (WebException e)
             {
+                e.Response?.Close();
                 throw e;
             }
 

@@ -76,7 +76,8 @@ namespace TrackMania
          **/
         public Zone Get(String path)
         {
-            return this.Get(this.GetId(path));
+            int idZone = this.GetId(path);
+            return idZone == 0 ? null : this.Get(idZone);
         }
 
         /**
