@@ -31,7 +31,7 @@ namespace TrackMania
         public PlayerRanking GetPlayerRanking(String path = "World", String environment = "Merge", int offset = 0, int length = 10)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/rankings/multiplayer/{0}/{1}/?offset={2,1:D}&length={3,1:D}", path, environment, offset, length);
+            queryBuilder.AppendFormat("/tmf/rankings/multiplayer/{0}/{1}/?offset={2:D}&length={3:D}", path, environment, offset, length);
 
             PlayerRanking playerRanking = null;
 
@@ -59,7 +59,7 @@ namespace TrackMania
         public ZoneRanking GetZoneRanking(String path = "World", int offset = 0, int length = 10)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/rankings/multiplayer/zones/{0}/?offset={1,1:D}&length={2,1:D}", path, offset, length);
+            queryBuilder.AppendFormat("/tmf/rankings/multiplayer/zones/{0}/?offset={1:D}&length={2:D}", path, offset, length);
 
             ZoneRanking zoneRanking = null;
 

@@ -30,7 +30,7 @@ namespace TrackMania
         public PlayerRanking GetPlayerRanking(String path = "World", int offset = 0, int length = 10)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/rankings/solo/players/{0}/?offset={1,0:D}&length={2,0:D}", path, offset, length);
+            queryBuilder.AppendFormat("/tmf/rankings/solo/players/{0}/?offset={1:D}&length={2:D}", path, offset, length);
 
             PlayerRanking playerRanking = null;
 
@@ -59,7 +59,7 @@ namespace TrackMania
         public ChallengeRanking GetPlayerRankingForChallenge(String challengeUID, String path = "World", int offset = 0, int length = 10)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/rankings/solo/challenges/{0}/players/{1}/?offset={2,0:D}&length={3,0:D}", challengeUID, path, offset, length);
+            queryBuilder.AppendFormat("/tmf/rankings/solo/challenges/{0}/players/{1}/?offset={2:D}&length={3:D}", challengeUID, path, offset, length);
 
             ChallengeRanking challengeRanking = null;
 

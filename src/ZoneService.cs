@@ -53,7 +53,7 @@ namespace TrackMania
         public Zone Get(int id)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/zones/id/{0,0:D}/", id);
+            queryBuilder.AppendFormat("/tmf/zones/id/{0:D}/", id);
 
             Zone zone = null;
 
@@ -92,7 +92,7 @@ namespace TrackMania
         public List<Zone> GetChildren(int idZone, int offset = 0, int length = 10, String sort = null, int order = 1)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/zones/id/{0,0:D}/children/?offset={1,0:D}&length={2,0:D}", idZone, offset, length);
+            queryBuilder.AppendFormat("/tmf/zones/id/{0:D}/children/?offset={1:D}&length={2:D}", idZone, offset, length);
 
             if (sort != null)
                 queryBuilder.AppendFormat("&sort={0}", sort);
@@ -126,7 +126,7 @@ namespace TrackMania
         public List<Zone> GetChildren(String path, int offset = 0, int length = 10, String sort = null, int order = 1)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/zones/path/{0}/children/?offset={1,0:D}&length={2,0:D}", path, offset, length);
+            queryBuilder.AppendFormat("/tmf/zones/path/{0}/children/?offset={1:D}&length={2:D}", path, offset, length);
 
             if (sort != null)
                 queryBuilder.AppendFormat("&sort={0}", sort);
@@ -160,7 +160,7 @@ namespace TrackMania
         public List<Zone> Get(int offset = 0, int length = 10, String sort = null, int order = 1)
         {
             StringBuilder queryBuilder = new StringBuilder();
-            queryBuilder.AppendFormat("/tmf/zones/all/?offset={0,0:D}&length={1,0:D}", offset, length);
+            queryBuilder.AppendFormat("/tmf/zones/all/?offset={0:D}&length={1:D}", offset, length);
 
             if (sort != null)
                 queryBuilder.AppendFormat("&sort={0}", sort);
