@@ -111,8 +111,7 @@ namespace TrackMania
         public Object getResponseObject(Type type)
         {
             DataContractJsonSerializer jsonSerializer = new DataContractJsonSerializer(type);
-            Object json = jsonSerializer.ReadObject(LastRequestResponse.GetResponseStream());
-            return json;
+            return jsonSerializer.ReadObject(LastRequestResponse.GetResponseStream());
         }
     }
 }

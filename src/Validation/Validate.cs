@@ -11,7 +11,7 @@ namespace TrackMania.Validation
     {
         public static void Login(String login)
         {
-            Boolean result = Regex.IsMatch(login, @"^[a-zA-Z0-9\-_\.]{1," + 25 + "}$");
+            Boolean result = Regex.IsMatch(login, @"^[a-zA-Z0-9\-_\.]{1,25}$");
 
             if (!result) 
                 throw new ArgumentException();
